@@ -16,6 +16,12 @@ namespace JetBrains.TeamCity.VSTS.UI
         public static Expression<Func<TFSCommitPageSettings, IIndexedEntry<Guid, bool>>> SelectedQueryHistory = s => s.SelectedQueryHistory;
     }
 
+    public class TFSCommitPageSettings
+    {
+        public Guid SelectedQueryGUID;
+        public IIndexedEntry<Guid, bool> SelectedQueryHistory;
+    }
+
     [SolutionComponent]
     public class TFSCommitPageSettingsManager
     {
