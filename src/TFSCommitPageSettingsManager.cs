@@ -59,11 +59,11 @@ namespace JetBrains.TeamCity.VSTS.UI
             // Clearing first makes the call a full replacement: ids missing from checkedIds are
             // dropped. An empty sequence leaves the history empty.
             myStore.ResetIndexedValues(TFSCommitPageSettingsAccessor.SelectedQueryHistory);
-            foreach (var x in checkedIds)
+            foreach (var checkedId in checkedIds)
             {
                 // Only the key matters; every stored entry is true, and a repeated id just
                 // rewrites the same entry.
-                myStore.SetIndexedValue(TFSCommitPageSettingsAccessor.SelectedQueryHistory, x, true);
+                myStore.SetIndexedValue(TFSCommitPageSettingsAccessor.SelectedQueryHistory, checkedId, true);
             }
         }
     }
